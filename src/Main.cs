@@ -80,8 +80,7 @@ namespace InteractableRange
         {
             // The mass is read from the live body's Rigidbody, which this code expects to be
             // present.
-            float size = body.GetComponent<Rigidbody>().mass;
-            return size;
+            return body.GetComponent<Rigidbody>().mass;
         }
     }
 
